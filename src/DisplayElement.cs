@@ -8,6 +8,7 @@ namespace Minerex.Financial.Framework
     /// Label and text pair with optional children, ordered by label, then text, then child count,
     /// then each child in turn.
     /// </summary>
+    [Serializable]
     public class DisplayElement : IComparable
     {
         /// <summary>

@@ -54,7 +54,11 @@ namespace Minerex.Financial.Framework
         ~ReaderLock()
         {
             Debug.Fail("ReaderLock must be disposed to prevent deadlocks.");
-            Dispose();
+            // Only the thread that took the lock can release it; the finalizer thread holds none.
+            if (_lock != null && _lock.IsReaderLockHeld)
+            {
+                Dispose();
+            }
         }
         #endregion IDisposable Implementation
     }

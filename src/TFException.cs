@@ -90,12 +90,15 @@ namespace Minerex.Financial.Framework
 	    }
 
         /// <summary>
-        /// Only base Exception state is restored here; the detail collections, UserActionMessage
-        /// and SortDetails come back null or false.
+        /// Restores the base Exception state, the detail collections, UserActionMessage and SortDetails.
         /// </summary>
         protected TFException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            this.SortDetails = info.GetBoolean("SortDetails");
+            this.ErrorDetails = (ReadOnlyCollection<DisplayElement>)info.GetValue("ErrorDetails", typeof(ReadOnlyCollection<DisplayElement>));
+            this.UserActionMessage = info.GetString("UserActionMessage");
+            this.TechnicalDetails = (ReadOnlyCollection<DisplayElement>)info.GetValue("TechnicalDetails", typeof(ReadOnlyCollection<DisplayElement>));
         }
 
         public TFException(string message, Exception ex)
@@ -107,6 +110,10 @@ namespace Minerex.Financial.Framework
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData (info, context);
+			info.AddValue("SortDetails", this.SortDetails);
+			info.AddValue("ErrorDetails", this.ErrorDetails);
+			info.AddValue("UserActionMessage", this.UserActionMessage);
+			info.AddValue("TechnicalDetails", this.TechnicalDetails);
 		}
 
         public bool SortDetails

@@ -67,7 +67,11 @@ namespace Minerex.Financial.Framework
         ~WriterLock()
         {
             Debug.Fail("WriterLock must be disposed to prevent deadlocks.");
-            Dispose();
+            // Only the thread that took the lock can release it; the finalizer thread holds none.
+            if (_lock != null && _lock.IsWriterLockHeld)
+            {
+                Dispose();
+            }
         }
 
         #endregion

@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Threading;
 using Xunit;
 
@@ -39,6 +40,26 @@ namespace Minerex.Financial.Framework.Tests
             Assert.True(readerWriterLock.IsWriterLockHeld);
             readerWriterLock.ReleaseWriterLock();
             Assert.False(readerWriterLock.IsWriterLockHeld);
+        }
+
+        [Fact]
+        public void FinalizerOnAThreadHoldingNoLockDoesNotThrow()
+        {
+            ReaderWriterLock readerWriterLock = new ReaderWriterLock();
+            object[] locks = new object[2];
+            Thread owner = new Thread(() =>
+            {
+                locks[0] = new ReaderLock(readerWriterLock);
+                locks[1] = new WriterLock(readerWriterLock);
+            });
+            owner.Start();
+            owner.Join();
+
+            // Stands in for the finalizer thread, which holds none of the owner's locks.
+            foreach (object undisposed in locks)
+            {
+                undisposed.GetType().GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(undisposed, null);
+            }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -6,6 +7,7 @@ namespace Minerex.Financial.Framework.Collections
 	/// <summary>
 	/// Read-only view over a list: every member reads through to the list it was given.
 	/// </summary>
+	[Serializable]
 	public class ReadOnlyCollection<T> : IReadOnlyCollection<T>
 	{
 		private IList<T> _list;
