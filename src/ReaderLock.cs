@@ -12,9 +12,9 @@ namespace Minerex.Financial.Framework
     {
         #region Constants
         /// <summary>
-        /// -1 waits without limit for the lock.
+        /// Waits without limit for the lock.
         /// </summary>
-        public const int LockTimeout = -1;
+        public const int LockTimeout = Timeout.Infinite;
         #endregion Constants
 
         #region Instance Variables

@@ -26,14 +26,14 @@ namespace Minerex.Financial.Framework.Tests
         public void EachReleasesOnceOnDispose()
         {
             ReaderWriterLock readerWriterLock = new ReaderWriterLock();
-            readerWriterLock.AcquireReaderLock(-1);
+            readerWriterLock.AcquireReaderLock(Timeout.Infinite);
             ReaderLock readerLock = new ReaderLock(readerWriterLock);
             readerLock.Dispose();
             readerLock.Dispose();
             Assert.True(readerWriterLock.IsReaderLockHeld);
             readerWriterLock.ReleaseReaderLock();
 
-            readerWriterLock.AcquireWriterLock(-1);
+            readerWriterLock.AcquireWriterLock(Timeout.Infinite);
             WriterLock writerLock = new WriterLock(readerWriterLock);
             writerLock.Dispose();
             writerLock.Dispose();
